@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CArrowLineShadow : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CCircle : MonoBehaviour {
+
+	void Start () {
+
+	}
+
+	void Update () {
+	
+	}
+}
