@@ -13,7 +13,7 @@ public class CProfilePlayersManager : MonoBehaviour
 	
 	private string rootPathToSaveFile = "kopnijsobie.xml";
 	private string pathToSaveFile = string.Empty;
-	private string serverPath = "http://highscores.example/game/";
+	public string serverPath = "http://highscores.example/game/";
 	public static CProfilePlayersManager instance = null;
 
 	private int currentProfileAct = 0;
