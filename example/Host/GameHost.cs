@@ -12,10 +12,10 @@ public class GameHost
 	const float FrameTime = 1.0f / 30;
 
 	// Frames stepped after each input, enough for a dialog to fade in or out.
-	const int SettleFrames = 20;
+	const int SettleFrames = 30;
 
 	readonly string serverPath;
-	string scene;
+	public string Scene { get; private set; }
 
 	public GameHost(string serverPath)
 	{
@@ -29,7 +29,7 @@ public class GameHost
 	// scene is the common game objects and the level's targets.
 	void Load(string name)
 	{
-		scene = name;
+		Scene = name;
 		string folder = Path.Combine(AppContext.BaseDirectory, "Scenes");
 		string view = File.ReadAllText(Path.Combine(folder, name + ".view"));
 		if (name != "menu_main") {
@@ -122,11 +122,11 @@ public class GameHost
 		return Camera.main.WorldToScreenPoint(target.transform.position);
 	}
 
-	// The scene, the profile, then every shown object that has a script, a text or a collider,
-	// indented under its parent.
+	// The scene, the profile, then every shown object that is a script's root or has a text or a
+	// collider, indented under its parent.
 	string Screen()
 	{
-		StringBuilder screen = new StringBuilder("scene " + scene);
+		StringBuilder screen = new StringBuilder("scene " + Scene);
 		Player profile = GameProfile.profileManager != null ? GameProfile.profileManager.CurrentProfile() : null;
 		if (profile != null) {
 			screen.Append(", profile " + profile.Name + " level " + profile.Level + " score " + profile.Score);
@@ -145,7 +145,7 @@ public class GameHost
 		}
 		TextMesh text = go.GetComponent<TextMesh>();
 		Collider collider = go.GetComponent<Collider>();
-		if (go.GetComponent<MonoBehaviour>() != null || (text != null && text.text.Length > 0) || (collider != null && collider.enabled)) {
+		if ((depth == 0 && go.GetComponent<MonoBehaviour>() != null) || (text != null && text.text.Length > 0) || (collider != null && collider.enabled)) {
 			screen.Append("\n" + new string(' ', depth * 2) + go.name + (text != null && text.text.Length > 0 ? ": " + text.text : string.Empty));
 		}
 		foreach (Transform child in t) {
