@@ -64,6 +64,35 @@ public abstract class GameTest : IDisposable
 		return parent.transform.FindChild(child).GetComponent<TextMesh>().text;
 	}
 
+	// A plain scene: a camera and the profile manager, offline, with the current profile made.
+	protected static void PlainScene(string view)
+	{
+		iPhoneSettings.internetReachability = iPhoneNetworkReachability.NotReachable;
+		EngineHost.LoadScene("Camera Camera pos=0,0,-20 orthographicSize=2.7\nProfileManager CProfilePlayersManager");
+		Frames(1);
+		GameProfile.profileManager.CreateProfileName("Player");
+		EngineHost.LoadScene(view);
+		Frames(1);
+	}
+
+	protected static void Click(Transform target)
+	{
+		Vector3 point = Camera.main.WorldToScreenPoint(target.position);
+		foreach (bool held in new[] { false, true, false }) {
+			EngineHost.SetMouse(point, held);
+			Frames(1);
+		}
+	}
+
+	protected static void Touch(Vector3 world, params TouchPhase[] phases)
+	{
+		foreach (TouchPhase phase in phases) {
+			EngineHost.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(world), phase = phase });
+			Frames(1);
+		}
+		EngineHost.SetTouches();
+	}
+
 	protected static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++) {
