@@ -11,9 +11,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		WindowsPlayer,
 		LinuxPlayer,
-		IPhonePlayer,
 		Android,
 	}
 

@@ -100,7 +100,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Scripts(GameObject[] frame)
 		{
-			return frame.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).Where(s => s != null && s.gameObject.activeInHierarchy).ToArray();
+			return frame.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(s => s != null).ToArray();
 		}
 
 		internal static MethodInfo FindMessage(Type type, string name, int parameters)

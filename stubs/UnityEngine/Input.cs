@@ -15,7 +15,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 	}
 
@@ -85,7 +84,6 @@ namespace UnityEngine
 	public enum iPhoneNetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaWiFiNetwork,
 	}
 

@@ -8,9 +8,7 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
 		Impulse,
-		VelocityChange,
 	}
 
 	public class Collider : Component
@@ -40,24 +38,16 @@ namespace UnityEngine
 		}
 	}
 
+	// A body of mass 1.
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (mode == ForceMode.Force) {
-				velocity += force / mass * Time.deltaTime;
-			} else if (mode == ForceMode.Acceleration) {
-				velocity += force * Time.deltaTime;
-			} else if (mode == ForceMode.Impulse) {
-				velocity += force / mass;
-			} else {
-				velocity += force;
-			}
+			velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 		}
 	}
 
