@@ -242,7 +242,15 @@ public class HostTests : GameTest
 		GameHost game = StartGame();
 		game.Run("click DialogButtonPlay");
 		game.Run("click DialogButtonClose");
-		PlayToLevelEnd(game);
+		for (int shot = 0; shot < 4; shot++) {
+			game.Run("click Ball");
+		}
+		game.Run("press 0 -1.8");
+		EngineHost.SetMouse(Input.mousePosition, false);
+		Frames(2);
+		Assert.True(Find<CBall>().isFly);
+		Assert.Null(TopDialog());
+		game.Run("frames 30");
 
 		Assert.IsType<CDialogWinLevel>(TopDialog());
 		Assert.Equal(1, Profile().Pause);
