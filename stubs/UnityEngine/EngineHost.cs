@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 
-		public static IEnumerable<GameObject> Objects() { return objects.Where(go => !go.destroyed).ToArray(); }
+		public static GameObject[] Objects() { return objects.Where(go => !go.destroyed).ToArray(); }
 
 		// Builds a scene's objects from a view text (see ViewLoader) and wakes them.
 		public static List<GameObject> LoadScene(string view) { return ViewLoader.Build(view, true); }
@@ -66,7 +66,7 @@ namespace UnityEngine
 			if (over != null) {
 				SendToObject(over, "OnMouseOver");
 			}
-			GameObject[] frame = Objects().ToArray();
+			GameObject[] frame = Objects();
 			foreach (MonoBehaviour script in Scripts(frame).Where(s => !s.started)) {
 				script.started = true;
 				Send(script, "Start");

@@ -17,6 +17,15 @@ public class HostTests : GameTest
 		return Text(Find<CGamePanel>(), "TextScore");
 	}
 
+	// Play, and the level 1 hint closed.
+	GameHost StartLevelOne(params (string, int)[] entries)
+	{
+		GameHost game = StartGame(entries);
+		game.Run("click DialogButtonPlay");
+		game.Run("click DialogButtonClose");
+		return game;
+	}
+
 	static void Shoot(GameHost game, string aim)
 	{
 		game.Run("press " + aim);
@@ -169,9 +178,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void AimingPicksTheStageByLengthAndAMissBringsTheBallBack()
 	{
-		GameHost game = StartGame();
-		game.Run("click DialogButtonPlay");
-		game.Run("click DialogButtonClose");
+		GameHost game = StartLevelOne();
 		CBall ball = Find<CBall>();
 
 		game.Run("press 0 -0.85");
@@ -202,9 +209,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void HitAddsTheTargetsPointsAndOtherStagesLetTheBallPass()
 	{
-		GameHost game = StartGame();
-		game.Run("click DialogButtonPlay");
-		game.Run("click DialogButtonClose");
+		GameHost game = StartLevelOne();
 
 		Shoot(game, "0 -0.55");
 		Assert.Equal("100", Score());
@@ -239,9 +244,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void EndOfLevelOneNextLevelSavesTheScoreAndLoadsLevelTwo()
 	{
-		GameHost game = StartGame();
-		game.Run("click DialogButtonPlay");
-		game.Run("click DialogButtonClose");
+		GameHost game = StartLevelOne();
 		for (int shot = 0; shot < 4; shot++) {
 			game.Run("click Ball");
 		}
@@ -265,9 +268,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void EndOfLevelPlayAgainReplaysAndCloseGoesToTheMenu()
 	{
-		GameHost game = StartGame();
-		game.Run("click DialogButtonPlay");
-		game.Run("click DialogButtonClose");
+		GameHost game = StartLevelOne();
 		PlayToLevelEnd(game);
 
 		game.Run("click DialogPlayAgain");
@@ -284,9 +285,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void EndOfLevelThreePostsTheNamedScoreAndTheMenuShowsTheRanking()
 	{
-		GameHost game = StartGame(("Bob", 50));
-		game.Run("click DialogButtonPlay");
-		game.Run("click DialogButtonClose");
+		GameHost game = StartLevelOne(("Bob", 50));
 		PlayToLevelEnd(game).Run("click DialogNextLevel");
 		PlayToLevelEnd(game).Run("click DialogNextLevel");
 		PlayToLevelEnd(game);
