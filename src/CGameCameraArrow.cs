@@ -138,9 +138,10 @@ public class CGameCameraArrow : MonoBehaviour {
         {
 			if (Physics.Raycast (ray, out hit, 100)) 
 			{
-				joystick = hit.transform.gameObject.GetComponent (typeof(CJoystick)) as CJoystick;
-				if (joystick != null) 
+				CJoystick hitJoystick = hit.transform.gameObject.GetComponent (typeof(CJoystick)) as CJoystick;
+				if (hitJoystick != null) 
 				{
+					joystick = hitJoystick;
 					startMove = true;
 				}
 			}
