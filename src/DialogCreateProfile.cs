@@ -121,11 +121,10 @@ public class DialogCreateProfile : BaseGUIElement {
 		
 		base.Update();
 		
-		// Copies keyboard text only while the shown name is under 15 characters; once it reaches
-		// 15 the display stops following.
-		if( keyboard != null && keyboard.active && textMesh.text.Length < 15 ) {
+		// Copies keyboard text, cut to its first 15 characters.
+		if( keyboard != null && keyboard.active ) {
 			
-			textMesh.text = keyboard.text;
+			textMesh.text = keyboard.text.Length > 15 ? keyboard.text.Substring( 0, 15 ) : keyboard.text;
 		}
 		
 		// Slides up at 3 units per second of weight while the keyboard is open and down once it
