@@ -61,7 +61,10 @@ public class CProfileManager
 	public void RemoveProfile(int number)
 	{
 		profileList.RemoveAt (number);
-		currentProfile --;
+		if (number <= currentProfile) 
+		{
+			currentProfile --;
+		}
 		if (currentProfile < 0) 
 		{
 			currentProfile = 0;		
@@ -70,7 +73,7 @@ public class CProfileManager
 
 	public void SortProfileList()
 	{
-		sortedProfileList = profileList;
+		sortedProfileList = new List<SProfile>(profileList);
 		SProfile temp;
 		for (int i=0; i<sortedProfileList.Count; i++) 
 		{
