@@ -27,6 +27,7 @@ public class CProfilePlayersManager : MonoBehaviour
 		internetConnection = new CInternet ();
 		playerCollection = new PlayerContainer ();
 		playerCollection.Players = new List<Player> ();
+		Load ();
 
 		if(internetConnection.TestConnection())
 		{
@@ -95,7 +96,10 @@ public class CProfilePlayersManager : MonoBehaviour
 	{
 		WWW www = new WWW (serverPath + "kopnijsobie.xml");
        		yield return www;
-        	playerCollection = PlayerContainer.LoadFromText(www.text);
+		if (www.error == null)
+		{
+			playerCollection = PlayerContainer.LoadFromText(www.text);
+		}
 	}
 	
 	private void Load()
