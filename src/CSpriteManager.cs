@@ -15,7 +15,7 @@ public class CSpriteManager : MonoBehaviour {
 		if (instance == null){
 			instance = FindObjectOfType(typeof(CSpriteManager)) as CSpriteManager;
 			if (instance == null)
-				instance = new CSpriteManager();
+				instance = new GameObject("CSpriteManager").AddComponent<CSpriteManager>();
 			
 			instance.Init();
 		}
@@ -83,9 +83,11 @@ public class CSpriteManager : MonoBehaviour {
 	
 	public CSprite GetSprite(string fileName, string texName)
 	{
-		// Only logs the error, so the indexer below still throws for an unknown file.
 		if (!dictionaryOfSprites.ContainsKey(fileName))
+		{
 			Debug.LogError("CSpriteManager::GetSprite(" + fileName + "," + texName + ") error - file " + fileName + " not foud");
+			return null;
+		}
 		
 		Dictionary<string, CSprite> dict = dictionaryOfSprites[fileName];
 		if (dict == null)
@@ -93,9 +95,11 @@ public class CSpriteManager : MonoBehaviour {
 			Debug.LogError("CSpriteManager::GetSprite(" + fileName + "," + texName + ") error - dictionary for " + fileName + " not foud");
 			return null;
 		}
-		// Only logs the error, so a missing frame name still throws on the next lookup.
 		if (!dict.ContainsKey(texName))
+		{
 			Debug.LogError("CSpriteManager::GetSprite(" + fileName + "," + texName + ") error - sprite for " + texName + " not foud");
+			return null;
+		}
 		
 		
 		CSprite spr = dict[texName];

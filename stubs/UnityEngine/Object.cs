@@ -153,7 +153,7 @@ namespace UnityEngine
 
 		internal override bool IsDestroyed()
 		{
-			return destroyed || (!ReferenceEquals(gameObject, null) && gameObject.destroyed);
+			return destroyed || ReferenceEquals(gameObject, null) || gameObject.destroyed;
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
