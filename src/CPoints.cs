@@ -9,7 +9,7 @@ public class CPoints : MonoBehaviour {
 	void Start () {
 		animationStart = false;
 		visibleWeight = 1.0F;
-		startPosition = transform.position;
+		startPosition = transform.localPosition;
 	}
 
 	void Update () {
