@@ -177,11 +177,10 @@ using System.Collections.Generic;
 				OnButtonUp( this);
 			}
 
-		}
-		
-		if (launchEvent) {
-			if (OnButtonClick != null) {
-				OnButtonClick( this);
+			if (launchEvent) {
+				if (OnButtonClick != null) {
+					OnButtonClick( this);
+				}
 			}
 		}
 	}
@@ -240,8 +239,8 @@ using System.Collections.Generic;
 		
 		if ( ! IsEventsDisabled() ) {
 		
-			// Each touch is handled alone; a finger sliding off releases the button without a
-			// click, and lifting over it clicks.
+			// Each touch that began on the button is handled alone; a finger sliding off releases
+			// the button without a click, and lifting over it clicks.
 			for (var i = 0; i < Input.touchCount; i++) {
 				
 				Touch t = Input.GetTouch(i); 
@@ -273,6 +272,10 @@ using System.Collections.Generic;
 					case TouchPhase.Moved:
 					case TouchPhase.Stationary:
 					
+						if ( ! listOfActiveTouches.ContainsKey( t.fingerId ) ) {
+							break;
+						}
+						
 						if ( collisionWithTheObject ) {
 							Process_ButtonDown();
 						} else {
@@ -283,6 +286,10 @@ using System.Collections.Generic;
 						
 					case TouchPhase.Ended:
 					case TouchPhase.Canceled:
+						
+						if ( ! listOfActiveTouches.ContainsKey( t.fingerId ) ) {
+							break;
+						}
 						
 						// if touch in the button - handle event
 						if ( collisionWithTheObject ) {
