@@ -41,11 +41,11 @@ using UnityEngine;
 			
 			BoxCollider c = (BoxCollider)collider;
 			
-			// Maps the thumb's local x from -size/2..size/2 to 0..size; scaling by 1.03 undoes the
-			// 0.97087383 factor in SetValue.
-			Vector3 localPos = sliderThumb.localPosition * 1.03f + c.size * 0.50f;
+			// Maps the thumb's local x from -size/2..size/2 to 0..size, then scaling by 1.03 undoes
+			// the 0.97087383 factor in SetValue.
+			Vector3 localPos = (sliderThumb.localPosition + c.size * 0.50f) * 1.03f;
 					
-			// E.g. a collider 2 units wide with the thumb at 0 gives (0+1)/2 = 0.5.
+			// E.g. a collider 2 units wide with the thumb at 0 gives (0+1)*1.03/2 = 0.515.
 			float val = Mathf.Clamp01( localPos.x / c.size.x );
 			
 			if (launchEvent) {
@@ -136,10 +136,11 @@ using UnityEngine;
 					case TouchPhase.Ended:
 					case TouchPhase.Canceled:
 						
-						// OnSliderChangeValue fires when any touch ends, even one that never
-						// touched this slider.
-						Process_SliderUp( true );
-						Process_SliderUp( false );
+						if ( collisionWithTheObject ) {
+							Process_SliderUp( true );
+						} else {
+							Process_SliderUp( false );
+						}
 						
 						break;
 				}
