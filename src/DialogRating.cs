@@ -164,7 +164,10 @@ public class DialogRating : BaseGUIElement
 	{
 		InGameDialogsManager IGDM = InGameDialogsManager.Instance();
 		
-		// Rules is pushed on top of the ranking without popping it, so both stay on the stack.
+		IGDM.PopDialog();
+		
+		Destroy( gameObject );
+		
 		DialogRules dialogRules = (DialogRules)Instantiate(Resources.Load("DialogRules", typeof(DialogRules)));
 				
 		dialogRules.Hide();

@@ -96,7 +96,10 @@ public class DialogRules : BaseGUIElement
 		
 		InGameDialogsManager IGDM = InGameDialogsManager.Instance();
 		
-		// Ranking is pushed on top of the rules page, which stays on the stack beneath it.
+		IGDM.PopDialog();
+		
+		Destroy( gameObject );
+		
 		DialogRating dialogRating = (DialogRating)Instantiate(Resources.Load("DialogRating", typeof(DialogRating)));
 			
 		dialogRating.Hide();
