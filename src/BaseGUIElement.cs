@@ -138,7 +138,7 @@ public class BaseGUIElement : MonoBehaviour {
     				gameObject.SetActiveRecursively( false );
     				
     				// if visibleWeight == 0 - its mean that we can remove other resources
-    				if ( visibleWeight == 0.0f ) {
+    				if ( visibleWeight <= 0.0f ) {
     					Resources.UnloadUnusedAssets();
     				}
     			}
