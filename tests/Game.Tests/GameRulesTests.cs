@@ -21,6 +21,19 @@ public class GameRulesTests : GameTest
 	}
 
 	[Fact]
+	public void FloatingPointsRiseAndComeBackToTheirPlaceUnderAParent()
+	{
+		PlainScene("Panel pos=1,1,0\n\tPoints CPoints\n\t\tPointsTextGreen TextMesh");
+		CPoints points = Find<CPoints>();
+
+		points.StartAnimation(100);
+		Frames(2);
+		Assert.True(points.transform.localPosition.y > 0);
+		Frames(45);
+		Assert.Equal(Vector3.zero, points.transform.localPosition);
+	}
+
+	[Fact]
 	public void FrameAnimationLoopsOrStopsOnTheLastFrame()
 	{
 		PlainScene("Keeper CGoalkeeper MeshFilter MeshRenderer BoxCollider meshGoalkeeperObject=3 meshAnimateObject=2 goalkeeperMaterials=2\nLights CLights MeshRenderer BoxCollider");

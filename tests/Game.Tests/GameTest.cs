@@ -93,6 +93,19 @@ public abstract class GameTest : IDisposable
 		EngineHost.SetTouches();
 	}
 
+	protected static string Output(Action run)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try {
+			run();
+		} finally {
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	protected static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++) {

@@ -105,7 +105,9 @@ public class HostTests : GameTest
 
 		game.Run("click DialogMenu");
 		Assert.IsType<DialogStartKopnijSobie>(TopDialog());
-		game.Run("click DialogButtonRating");
+		server.Stop();
+		Assert.DoesNotContain("Exception", Output(() => game.Run("click DialogButtonRating")));
+		Assert.Equal("P9", Text(((DialogRating)TopDialog()).ratingUsers[0], "TextName"));
 		game.Run("click DialogButtonRules");
 		Assert.IsType<DialogRules>(TopDialog());
 	}
@@ -143,15 +145,7 @@ public class HostTests : GameTest
 	public void FacebookShowsTheShareDialogAndCloseClosesTheStartScreen()
 	{
 		GameHost game = StartGame();
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try {
-			game.Run("click DialogButtonFacebook");
-		} finally {
-			Console.SetOut(console);
-		}
-		Assert.Contains("Share dialog: link=http://www.brand.example/", output.ToString());
+		Assert.Contains("Share dialog: link=http://www.brand.example/", Output(() => game.Run("click DialogButtonFacebook")));
 
 		game.Run("click DialogButtonClose");
 		Assert.Empty(InGameDialogsManager.Instance().listOfDialogs);
@@ -204,6 +198,11 @@ public class HostTests : GameTest
 		Assert.False(ball.isFly);
 		Assert.Equal(ball.startPosition, ball.transform.position);
 		Assert.Equal("0", Score());
+
+		game.Run("press 0 -1.8");
+		game.Run("hold 0 1");
+		game.Run("release 0 1");
+		Assert.Equal("3", Text(Find<CGamePanel>(), "TextShots"));
 	}
 
 	[Fact]
@@ -293,6 +292,7 @@ public class HostTests : GameTest
 		Assert.IsType<DialogCreateProfile>(TopDialog());
 		game.Run("click DialogButtonYes");
 		Assert.Equal("game_main_level3", game.Scene);
+		game.Run("type Annabelle Smithson");
 		game.Run("type Ann");
 		game.Run("click DialogButtonYes");
 

@@ -47,14 +47,22 @@ public class PlainSceneTests : GameTest
 		DialogCheckbox checkbox = options.transform.FindChild("Checkbox1").GetComponent<DialogCheckbox>();
 
 		Touch(slider.transform.position + new Vector3(0.5f, 0, 0), TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended);
-		Assert.Equal((0.5f * 1.03f + 1) / 2, reported, 0.001f);
+		Assert.Equal((0.5f + 1) * 1.03f / 2, reported, 0.001f);
 		Touch(checkbox.transform.position, TouchPhase.Began, TouchPhase.Ended);
 		Assert.True(checkbox.checboxSelected);
 		Assert.True(checkbox.transform.FindChild("checkbox_on").gameObject.activeInHierarchy);
 		Touch(checkbox.transform.position, TouchPhase.Began, TouchPhase.Ended);
 		Assert.False(checkbox.checboxSelected);
 
-		Click(options.transform.FindChild("DialogButtonOK"));
+		// A tap whose touch also raises the mouse's events clicks OK once.
+		Vector3 point = Camera.main.WorldToScreenPoint(options.transform.FindChild("DialogButtonOK").position);
+		Assert.DoesNotContain("Exception", Output(() => {
+			foreach ((TouchPhase phase, bool held) in new[] { (TouchPhase.Began, true), (TouchPhase.Ended, false) }) {
+				EngineHost.SetTouches(new Touch { position = point, phase = phase });
+				EngineHost.SetMouse(point, held);
+				Frames(1);
+			}
+		}));
 		Assert.Empty(InGameDialogsManager.Instance().listOfDialogs);
 		Assert.Null(Find<DialogOptions>());
 	}
@@ -99,6 +107,7 @@ public class PlainSceneTests : GameTest
 		PlainScene("Sprite CSpriteHelper MeshRenderer fileName=tea spriteName=frame autoSetup=True");
 
 		Assert.Equal(32, CSpriteManager.Get().GetDictionaryOfSprites().Count);
+		Assert.Same(CSpriteManager.Get(), CSpriteManager.Get());
 		Transform sprite = GameObject_("Sprite").transform;
 		Assert.Equal(new Vector3(0.64f, 0.64f, 1), sprite.localScale);
 		CSprite frame = CSpriteManager.Get().GetSprite("tea", "frame");
@@ -153,8 +162,12 @@ public class PlainSceneTests : GameTest
 		Assert.Equal("Cy", loaded.CurrentProfile().Name);
 		loaded.SortProfileList();
 		Assert.Equal(new[] { "Player", "Cy", "Ann" }, Enumerable.Range(0, 3).Select(i => loaded.GetSortedProfile(i).Name));
+		Assert.Equal("Cy", loaded.CurrentProfile().Name);
+		loaded.SetCurrentProfileNumber(1);
+		loaded.RemoveProfile(2);
+		Assert.Equal("Player", loaded.CurrentProfile().Name);
 		loaded.RemoveProfile(0);
-		Assert.Equal((2, 1), (loaded.GetProfilesCount(), loaded.GetCurrentProfileNumber()));
+		Assert.Equal((1, 0), (loaded.GetProfilesCount(), loaded.GetCurrentProfileNumber()));
 	}
 
 	[Fact]
@@ -169,6 +182,11 @@ public class PlainSceneTests : GameTest
 		Assert.Equal(("Player", 2, 40), (loaded.Name, loaded.Level, loaded.Score));
 		Assert.Equal("Player", PlayerContainer.LoadFromText(File.ReadAllText(path)).Players.Single().Name);
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentProfileNumber"));
+
+		GameProfile.profileManager = null;
+		EngineHost.LoadScene("NextStart CProfilePlayersManager");
+		Frames(1);
+		Assert.Equal(40, GameProfile.profileManager.playerCollection.Players.Single().Score);
 	}
 
 	[Fact]
