@@ -245,6 +245,10 @@ using System.Collections.Generic;
 				
 				Touch t = Input.GetTouch(i); 
 				
+				if ( t.phase != TouchPhase.Began && ! listOfActiveTouches.ContainsKey( t.fingerId ) ) {
+					continue;
+				}
+				
 				Ray ray = Camera.main.ScreenPointToRay(t.position);
 				
 				RaycastHit hit;
@@ -272,10 +276,6 @@ using System.Collections.Generic;
 					case TouchPhase.Moved:
 					case TouchPhase.Stationary:
 					
-						if ( ! listOfActiveTouches.ContainsKey( t.fingerId ) ) {
-							break;
-						}
-						
 						if ( collisionWithTheObject ) {
 							Process_ButtonDown();
 						} else {
@@ -286,10 +286,6 @@ using System.Collections.Generic;
 						
 					case TouchPhase.Ended:
 					case TouchPhase.Canceled:
-						
-						if ( ! listOfActiveTouches.ContainsKey( t.fingerId ) ) {
-							break;
-						}
 						
 						// if touch in the button - handle event
 						if ( collisionWithTheObject ) {
