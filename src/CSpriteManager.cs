@@ -136,7 +136,7 @@ public class CSpriteManager : MonoBehaviour {
 				{
 					if (childNode.Name == "SubTexture")
 					{
-						string name = (string)childNode.Attributes["name"].Value;
+						string name = childNode.Attributes["name"].Value;
 						// float.Parse follows the current culture, so on a machine that uses a
 						// comma as the decimal separator, values with a dot may fail to parse.
 						float x = float.Parse(childNode.Attributes["x"].Value);

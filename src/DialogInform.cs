@@ -31,7 +31,7 @@ public class DialogInform : BaseGUIElement {
 		// Destroy takes effect at frame end, so the following lines still run.
 		Destroy( gameObject );
 		
-		DialogStartKopnijSobie dialog = (DialogStartKopnijSobie)Instantiate( (DialogStartKopnijSobie)Resources.Load( "DialogStartKopnijSobie", typeof(DialogStartKopnijSobie) ) );
+		DialogStartKopnijSobie dialog = (DialogStartKopnijSobie)Instantiate( Resources.Load( "DialogStartKopnijSobie", typeof(DialogStartKopnijSobie) ) );
 
 		// Pushed hidden so it is not shown before its own Show.
 		dialog.Hide();

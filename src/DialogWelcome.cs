@@ -109,53 +109,53 @@ public class DialogWelcome : BaseGUIElement
 		// Colour is set every frame from the button state, not only on change.
 		if (buttonGameTitle1.isButtonUp)
 		{
-			((buttonGameTitle1.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle1.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle1.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle1.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 		if (buttonGameTitle2.isButtonUp)
 		{
-			((buttonGameTitle2.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle2.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle2.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle2.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 		// This block repeats the check for title 2; title 1 and titles 3 to 5 are each handled
 		// once.
 		if (buttonGameTitle2.isButtonUp)
 		{
-			((buttonGameTitle2.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle2.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle2.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle2.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 		if (buttonGameTitle3.isButtonUp)
 		{
-			((buttonGameTitle3.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle3.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle3.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle3.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 		if (buttonGameTitle4.isButtonUp)
 		{
-			((buttonGameTitle4.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle4.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle4.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle4.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 		if (buttonGameTitle5.isButtonUp)
 		{
-			((buttonGameTitle5.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
+			buttonGameTitle5.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = new Color(0.0f, 0.55f, 0.23f, 1);
 		}
 		else
 		{
-			((buttonGameTitle5.transform.FindChild("TextButton") as Transform).GetComponent<MeshRenderer>() as Renderer).material.color  = Color.white;
+			buttonGameTitle5.transform.FindChild("TextButton").GetComponent<MeshRenderer>().material.color  = Color.white;
 		}
 	}
 }

@@ -19,10 +19,10 @@ public class SProfile : ISerializable
 	/// </summary>
 	public SProfile (SerializationInfo info, StreamingContext ctxt)
 	{
-		Name = (string)info.GetString("Name");
-		Level = (int)info.GetInt32("Level");
-		Score = (int)info.GetInt32("Score");
-		Pause = (bool)info.GetBoolean("Pause");
+		Name = info.GetString("Name");
+		Level = info.GetInt32("Level");
+		Score = info.GetInt32("Score");
+		Pause = info.GetBoolean("Pause");
 	}
 	
 	public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
