@@ -21,7 +21,7 @@ public class CPoints : MonoBehaviour {
 			{
 				animationStart = false;
 				visibleWeight = 1.0F;
-				transform.localPosition = startPosition;;
+				transform.localPosition = startPosition;
 			}
 
 			visibleWeight = Mathf.Clamp01(visibleWeight);

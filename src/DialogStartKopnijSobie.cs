@@ -81,7 +81,7 @@ public class DialogStartKopnijSobie : BaseGUIElement
 	private void OnButtonFacebookClicked(DialogButton button)
 	{
 		// The init result is not checked; the share dialog is shown whether or not init succeeded.
-		bool shareInfoSent = FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
+		FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
 		FacebookAndroid.showPostMessageDialogWithOptions("http://www.brand.example/", "Kopnij Sobie", "http://cdn.studio.example/KopnijSobie_13_02/brand_icon.jpg", "Brand Name");
 	}
 	

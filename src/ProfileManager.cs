@@ -11,10 +11,8 @@ sealed class VersionDeserializationBinder : SerializationBinder
 	{
 		if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
 		{
-			System.Type typeToDeserialize = null;
 			assemblyName = Assembly.GetExecutingAssembly().FullName;
-			typeToDeserialize = System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-			return typeToDeserialize;
+			return System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 		}
 		return null;
 	}
@@ -145,14 +143,14 @@ public class CProfileManager
 
 	public void CreateProfileName(string name)
 	{
-		SProfile myResults = new SProfile();
+		SProfile profile = new SProfile();
 		if (name != string.Empty) {
-						myResults.Name = name;
+						profile.Name = name;
 				} else 
 		{
-			myResults.Name = "Player";
+			profile.Name = "Player";
 		}
-		profileList.Add (myResults);
+		profileList.Add (profile);
 		currentProfile = profileList.Count - 1;
 		Save();
 	}
