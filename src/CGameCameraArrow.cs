@@ -113,20 +113,20 @@ public class CGameCameraArrow : MonoBehaviour {
                         Vector3 pos = new Vector3(ray.GetPoint(10).x, ray.GetPoint(10).y, -8);
                         float angle = 90 - GetTargetAngle(pos);
 
-                        Vector3 Z = new Vector3(0,0,0);
+                        Vector3 arrowEnd = new Vector3(0,0,0);
 
                         if (distance > 1.7f)
                         {
-							Z = PolarOffset(new Vector3(ball.startPosition.x, ball.startPosition.y, 0), 1.7f, angle);
+							arrowEnd = PolarOffset(new Vector3(ball.startPosition.x, ball.startPosition.y, 0), 1.7f, angle);
                         }
                         else if (distance < 0.8f)
                         {
-							Z = PolarOffset(new Vector3(ball.startPosition.x, ball.startPosition.y, 0), 0.8f, angle);
+							arrowEnd = PolarOffset(new Vector3(ball.startPosition.x, ball.startPosition.y, 0), 0.8f, angle);
                         }
 
-						arrowLine.transform.GetComponent<LineRenderer>().SetPosition(1, new Vector3(Z.x, Z.y,-7.8f));
-                        arrowLineShadow.transform.GetComponent<LineRenderer>().SetPosition(1, new Vector3(Z.x, Z.y -0.7f, -7));
-                        arrowHead.transform.position = new Vector3(Z.x, Z.y, -8);
+						arrowLine.transform.GetComponent<LineRenderer>().SetPosition(1, new Vector3(arrowEnd.x, arrowEnd.y,-7.8f));
+                        arrowLineShadow.transform.GetComponent<LineRenderer>().SetPosition(1, new Vector3(arrowEnd.x, arrowEnd.y -0.7f, -7));
+                        arrowHead.transform.position = new Vector3(arrowEnd.x, arrowEnd.y, -8);
                         float angle2 = GetTargetAngle(arrowHead.transform.position);
                         arrowHead.transform.rotation = Quaternion.Euler(0.0f, 0.0f, -angle2);
                     }

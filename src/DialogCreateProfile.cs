@@ -140,13 +140,13 @@ public class DialogCreateProfile : BaseGUIElement {
 		animToUpWeight = Mathf.Clamp01( animToUpWeight );
 		
 		// The lift is 0.25% of screen height, e.g. 2.4 units on a 960-pixel screen.
-		float offestUp = Screen.height * 0.01f;
+		float offsetUp = Screen.height * 0.01f;
 
-		offestUp *= 0.25f;
+		offsetUp *= 0.25f;
 		
 		Vector3 localPoint = transform.localPosition;
 
-		transform.localPosition = Vector3.Lerp( Vector3.zero, new Vector3( 0, offestUp, localPoint.z), animToUpWeight );
+		transform.localPosition = Vector3.Lerp( Vector3.zero, new Vector3( 0, offsetUp, localPoint.z), animToUpWeight );
 		
 		// z is pinned at -13, just behind the win dialog's -14.
 		transform.localPosition = new Vector3( transform.localPosition.x, transform.localPosition.y, -13.0f );
