@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: score badges, frame animations, target defaults, the dialog
+// The rules that the game rests on: score badges, frame animations, target defaults, the dialog
 // stack and the sounds.
 public class GameRulesTests : GameTest
 {

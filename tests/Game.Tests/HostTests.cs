@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 12: the game started from the host, played through its commands.
+// The game started from the host, played through its commands.
 public class HostTests : GameTest
 {
 	static int Circles()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 to 19: the classes that no scene of the game holds, each put into a plain scene.
+// The classes that no scene of the game holds, each put into a plain scene.
 public class PlainSceneTests : GameTest
 {
 	static T Open<T>() where T : BaseGUIElement
