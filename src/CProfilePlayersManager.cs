@@ -25,8 +25,6 @@ public class CProfilePlayersManager : MonoBehaviour
 		pathToSaveFile = Application.persistentDataPath + "/" + rootPathToSaveFile;
 		
 		internetConnection = new CInternet ();
-		playerCollection = new PlayerContainer ();
-		playerCollection.Players = new List<Player> ();
 		Load ();
 
 		if(internetConnection.TestConnection())
